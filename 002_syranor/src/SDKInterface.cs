@@ -179,7 +179,7 @@ namespace syranor
             ECallRetCode flag = ECallRetCode.RET_ERR_SUCCESS;
 
             // The native call supplies both the pointer and the byte count. This wrapper never
-            // frees data_profile; ParseProfileData reads from it.
+            // frees data_profile; ParseProfileData reads from it and hands it back.
             sbyte* data_profile = null;
             ulong data_profile_size = 0;
 

@@ -190,7 +190,7 @@ namespace syranor
         {
             ECallRetCode ret = ECallRetCode.RET_ERR_SUCCESS;
             // head is set by the native side to point into its own buffer; the managed side
-            // neither allocates nor frees it.
+            // does not allocate it, and ParseProfileData hands it back.
             sbyte* head = null;
             UInt64 len = 0;
             // The address of the local pointer is passed so native code can store the frame start

@@ -278,6 +278,14 @@ namespace syranor
             return __Internal.init_soft_control_and_data_rec_client(ip_address, pc_config);
         }
 
+        public static unsafe int GetVersion(SByte* buffer_ptr, ref UInt64 data_size)
+        {
+            fixed (ulong* p_data_size = &data_size)
+            {
+                return __Internal.get_version(buffer_ptr, p_data_size);
+            }
+        }
+
         /// <summary>
         /// The pointer parameters are written by native code. Callers must pass the address of a
         /// live, pinned byte or ulong, such as a local or a stackalloc slot, and must not pass a
@@ -324,6 +332,38 @@ namespace syranor
         public static unsafe int WaitConnected(int client_id, byte seconds, byte* connected)
         {
             return __Internal.wait_connected(client_id, seconds, connected);
+        }
+
+        public static unsafe int TryGetProfileData(int usecs, SByte** buf, ref UInt64 buf_size)
+        {
+            fixed (ulong* p_buf_size = &buf_size)
+            {
+                return __Internal.try_get_profile_data(usecs, buf, p_buf_size);
+            }
+        }
+
+        public static unsafe int TryGetProfileData(int client_id, int usecs, SByte** buf, ref UInt64 buf_size)
+        {
+            fixed (ulong* p_buf_size = &buf_size)
+            {
+                return __Internal.try_get_profile_data_by_id(client_id, usecs, buf, p_buf_size);
+            }
+        }
+
+        public static unsafe int TryGetPointCloundData(int usecs, SByte** buf, ref UInt64 buf_size)
+        {
+            fixed (ulong* p_buf_size = &buf_size)
+            {
+                return __Internal.try_get_point_cloud_data(usecs, buf, p_buf_size);
+            }
+        }
+
+        public static unsafe int TryGetPointCloudData(int client_id, int usecs, SByte** buf, ref UInt64 buf_size)
+        {
+            fixed (ulong* p_buf_size = &buf_size)
+            {
+                return __Internal.try_get_point_cloud_data_by_id(client_id, usecs, buf, p_buf_size);
+            }
         }
 
         public static unsafe int IsInvalidValueInProfile(double value, byte* result)
