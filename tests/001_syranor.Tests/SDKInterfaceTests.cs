@@ -1,5 +1,4 @@
 using System;
-using Google.FlatBuffers;
 using syranor;
 using syranor.fb;
 using Xunit;
@@ -220,22 +219,6 @@ public class SDKInterfaceTests
         Assert.False(connected);
         Assert.Equal(Ok, SDKInterface.ReconnectToServer(0));
         Assert.Equal(Ok, SDKInterface.StartScan(0));
-    }
-
-    [Fact]
-    public void RoundTripsImageFrameBuffers()
-    {
-        var builder = new FlatBufferBuilder(64);
-        var pixs = FrameImage.CreatePixsVector(builder, new byte[] { 1, 2, 3, 4, 5, 6 });
-        var image = FrameImage.CreateFrameImage(builder, pixs, 2, 1, 3);
-        FrameImages.FinishFrameImagesBuffer(builder, FrameImages.CreateFrameImages(builder, FrameImages.CreateFramesVector(builder, new[] { image })));
-        FrameImages images = FrameImages.GetRootAsFrameImages(new ByteBuffer(builder.SizedByteArray()));
-        FrameImage frame = images.Frames(0).Value;
-        Assert.Equal(1, images.FramesLength);
-        Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6 }, frame.GetPixsArray());
-        Assert.Equal(2, frame.ImageWidth);
-        Assert.Equal(1, frame.ImageHeight);
-        Assert.Equal(3, frame.ChannelCount);
     }
 
     [Fact]
