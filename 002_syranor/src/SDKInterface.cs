@@ -242,7 +242,7 @@ namespace syranor
             ECallRetCode flag = ECallRetCode.RET_ERR_SUCCESS;
 
             // Same flow as TryGetProfile: pointer and size come from the native side, the data is
-            // parsed only on success, and it is never freed here.
+            // parsed only on success, and ParsePointCloudData hands it back.
             sbyte* data_profile = null;
             ulong data_profile_size = 0;
 
