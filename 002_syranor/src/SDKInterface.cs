@@ -246,10 +246,7 @@ namespace syranor
             sbyte* data_profile = null;
             ulong data_profile_size = 0;
 
-            // This overload calls an export spelled TryGetPointCloundData, while the client_id
-            // overload calls TryGetPointCloudData. Each call must keep the exact name SdkExport
-            // declares.
-            int code = SdkExport.TryGetPointCloundData(usecs, &data_profile, ref data_profile_size);
+            int code = SdkExport.TryGetPointCloudData(usecs, &data_profile, ref data_profile_size);
             flag = (ECallRetCode)code;
 
             if (flag == ECallRetCode.RET_ERR_SUCCESS)

@@ -32,7 +32,7 @@ namespace syranor
         [DllImport(dllPath,CallingConvention = CallingConvention.Cdecl, EntryPoint = "is_invalid_value_in_profile")]
         unsafe public static extern int IsInvalidValueInProfile(double value, byte* result);
         [DllImport(dllPath,CallingConvention = CallingConvention.Cdecl, EntryPoint = "try_get_point_cloud_data")]
-        unsafe public static extern int TryGetPointCloundData(int usecs, sbyte** buf, ref UInt64 buf_size);
+        unsafe public static extern int TryGetPointCloudData(int usecs, sbyte** buf, ref UInt64 buf_size);
         [DllImport(dllPath,CallingConvention = CallingConvention.Cdecl, EntryPoint = "try_get_point_cloud_data_by_id")]
         unsafe public static extern int TryGetPointCloudData(int client_id, int usecs, sbyte** buf, ref UInt64 buf_size);
         /// <summary>

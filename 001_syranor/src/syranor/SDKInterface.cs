@@ -265,7 +265,7 @@ namespace syranor
             UInt64 len = 0;
             // This is a different native entry point from the one in the per-client overload
             // below, though both feed ParsePointCloudData.
-            ret = (ECallRetCode)SdkExport.TryGetPointCloundData(usecs, &head, ref len);
+            ret = (ECallRetCode)SdkExport.TryGetPointCloudData(usecs, &head, ref len);
             if (ret == ECallRetCode.RET_ERR_SUCCESS) 
             {
                 // Point-cloud frames go through their own parser, and the same rule applies as for

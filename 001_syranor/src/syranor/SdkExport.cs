@@ -350,7 +350,7 @@ namespace syranor
             }
         }
 
-        public static unsafe int TryGetPointCloundData(int usecs, SByte** buf, ref UInt64 buf_size)
+        public static unsafe int TryGetPointCloudData(int usecs, SByte** buf, ref UInt64 buf_size)
         {
             fixed (ulong* p_buf_size = &buf_size)
             {
