@@ -243,15 +243,15 @@ namespace syranor
 
             // Same flow as TryGetProfile: pointer and size come from the native side, the data is
             // parsed only on success, and ParsePointCloudData hands it back.
-            sbyte* data_profile = null;
-            ulong data_profile_size = 0;
+            sbyte* data_point_cloud = null;
+            ulong data_point_cloud_size = 0;
 
-            int code = SdkExport.TryGetPointCloudData(usecs, &data_profile, ref data_profile_size);
+            int code = SdkExport.TryGetPointCloudData(usecs, &data_point_cloud, ref data_point_cloud_size);
             flag = (ECallRetCode)code;
 
             if (flag == ECallRetCode.RET_ERR_SUCCESS)
             {
-                flag = ParsePointCloudData(ref data, data_profile, data_profile_size);
+                flag = ParsePointCloudData(ref data, data_point_cloud, data_point_cloud_size);
             } // end-if
 
             return flag;
@@ -261,15 +261,15 @@ namespace syranor
         {
             ECallRetCode flag = ECallRetCode.RET_ERR_SUCCESS;
 
-            sbyte* data_profile = null;
-            ulong data_profile_size = 0;
+            sbyte* data_point_cloud = null;
+            ulong data_point_cloud_size = 0;
 
-            int code = SdkExport.TryGetPointCloudData(client_id, usecs, &data_profile, ref data_profile_size);
+            int code = SdkExport.TryGetPointCloudData(client_id, usecs, &data_point_cloud, ref data_point_cloud_size);
             flag = (ECallRetCode)code;
 
             if (flag == ECallRetCode.RET_ERR_SUCCESS)
             {
-                flag = ParsePointCloudData(ref data, data_profile, data_profile_size);
+                flag = ParsePointCloudData(ref data, data_point_cloud, data_point_cloud_size);
             } // end-if
 
             return flag;
